@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DorrinexIntro : MonoBehaviour 
+{
+	public void OnClose() {
+		gameObject.SetActive (false);
+	}
+}
