@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SAS;
 
 public class MenuSceneManager : MonoBehaviour {
 

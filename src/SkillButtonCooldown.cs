@@ -57,7 +57,10 @@ public class SkillButtonCooldown : MonoBehaviour
         if (SkillId == "Health")
         {
             if (GameController.instance.myCharacter.StartHealing())
+            {
                 has = true;
+                PlayingData.instance.Heart++;
+            }
 
         }
         else if (SkillId == "HeadGuard")
@@ -74,7 +77,10 @@ public class SkillButtonCooldown : MonoBehaviour
         else if (SkillId == "Alcohol")
         {
             if (GameController.instance.myCharacter.StartDoubleDamage(_data.LifeTime))
+            {
                 has = true;
+                PlayingData.instance.Alcohol++;
+            }
         }
         else if (SkillId == "ChangePosition")
         {

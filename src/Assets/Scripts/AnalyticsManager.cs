@@ -19,7 +19,7 @@ public class AnalyticsManager : MonoSingleton<AnalyticsManager>
         googleAnalytics.LogScreen(screenName);
     }
 
-    public void LogEvent(string category, string action, string label, long val)
+    public void LogEvent(string category, string action, string label, long val = 1)
     {
         googleAnalytics.LogEvent(category, action, label, val);
     }

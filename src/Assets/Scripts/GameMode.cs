@@ -1,0 +1,1 @@
+public enum GameMode { SinglePlayer, TwoPlayer, Training, Tutorial }
