@@ -38,7 +38,11 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
+        public void Play()
+        {
+            isPlaying = true;
+            Console.WriteLine("[particles] " + name);
+        }
     }
 
     public class AudioSource : Behaviour

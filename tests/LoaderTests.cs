@@ -1,0 +1,20 @@
+using Xunit;
+
+public class LoaderTests
+{
+    [Fact]
+    public void FirstStartOpensTheTutorialAndLaterStartsOpenHome()
+    {
+        var player = new Player();
+        string first = player.Run("screen");
+        Assert.Contains("[ads] BannerView loaded", first);
+        Assert.Contains("[ads] InterstitialAd loaded", first);
+        Assert.Contains("[analytics] session started", first);
+        Assert.Contains("[scene] tutorial", first);
+        Assert.Contains("FirstSessionTime", player.Saved());
+
+        string later = Player.AtHome().Run("screen");
+        Assert.Contains("[scene] home", later);
+        Assert.Contains("[ads] BannerView shown", later);
+    }
+}
