@@ -127,6 +127,8 @@ public static class Scenes
         RectTransform canvas = Canvas();
         MenuSceneManager menu = Add<MenuSceneManager>("Menu", canvas);
         Add<TextFocusEffect>(menu.gameObject).text = Label("Title", menu.transform, "ARCHER");
+        foreach (string button in new[] { "Single player", "Two players", "Training", "Ranking", "Options", "Shop", "Characters", "Stats" })
+            Btn(button.Replace(" ", ""), menu.transform, button);
 
         OptionDialog options = Dialog<OptionDialog>("OptionDialog", canvas);
         options.sound = Add<Toggle>("Sound", options.transform);
@@ -374,7 +376,7 @@ public static class Scenes
         c.CharacterListing = kind;
         c.IsEnemy = right;
         c.IsRightHand = right;
-        c.MissShootRate = 4;
+        c.MissShootRate = 10;
         c.Rigidbody2D = Add<Rigidbody2D>(c.gameObject);
         Add<BoxCollider2D>(c.gameObject).size = new Vector2(0.8f, 1.6f);
         c.head = Obj("Head", c.transform, 0, 1.1f);
