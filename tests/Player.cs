@@ -40,6 +40,15 @@ public sealed class Player
         }
     }
 
+    /// <summary>Makes the first session an hour old.</summary>
+    public void AgeFirstSession()
+    {
+        string file = Path.Combine(SaveFolder, "PlayerPrefs.json");
+        var prefs = System.Text.Json.JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, string>>(File.ReadAllText(file));
+        prefs["FirstSessionTime"] = (DateTime.Now.Ticks - TimeSpan.TicksPerHour).ToString();
+        File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(prefs));
+    }
+
     public string Saved()
     {
         return File.ReadAllText(Path.Combine(SaveFolder, "PlayerPrefs.json")).Replace("\\u0022", "\"");
