@@ -376,7 +376,6 @@ public static class Scenes
         c.CharacterListing = kind;
         c.IsEnemy = right;
         c.IsRightHand = right;
-        c.MissShootRate = 10;
         c.Rigidbody2D = Add<Rigidbody2D>(c.gameObject);
         Add<BoxCollider2D>(c.gameObject).size = new Vector2(0.8f, 1.6f);
         c.head = Obj("Head", c.transform, 0, 1.1f);
