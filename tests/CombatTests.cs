@@ -112,4 +112,15 @@ public class CombatTests
         Assert.Contains("startActivity android.content.Intent: setAction(android.content.Intent.ACTION_SEND); putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + png + "))", output);
         Assert.Contains("[scene] home", After(output, "tap GameOverDialog OnMenu"));
     }
+
+    [Fact]
+    public void AHeadGuardStopsOneHeadshotAndAShieldStopsArrows()
+    {
+        string output = Player.AtHome().Run(Single, "wait 2", "tap ArcherCharacter#2 StartProtectHead", Head, "wait 1.5",
+            "tap ArcherCharacter#2 ShowEnergyShield 1.4", Head, "wait 1.5", Head, "wait 1.5");
+        Assert.Contains("[audio] MetalCrash", After(output, "tap ArcherCharacter#2 StartProtectHead").Split("ShowEnergyShield")[0]);
+        Assert.DoesNotContain("[audio] MaleDie", After(output, "tap ArcherCharacter#2 StartProtectHead").Split("ShowEnergyShield")[0]);
+        Assert.DoesNotContain("[particles]", After(output, "tap ArcherCharacter#2 ShowEnergyShield").Split("> " + Head)[1]);
+        Assert.Contains("[audio] Excellent\n[particles] Bleeding(Clone)\n[audio] MaleDie", After(output, "tap ArcherCharacter#2 ShowEnergyShield").Split("> " + Head)[2]);
+    }
 }
