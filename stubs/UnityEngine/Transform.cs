@@ -60,8 +60,6 @@ namespace UnityEngine
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
-
         public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
 
         public Vector3 InverseTransformPoint(Vector3 point)

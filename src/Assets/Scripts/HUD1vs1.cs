@@ -7,8 +7,8 @@ public class HUD1vs1 : MonoBehaviour
 {
     public static HUD1vs1 instance { get; private set; }
 
-    public static int LeftScore;
-    public static int RightScore;
+    private static int _leftScore;
+    private static int _rightScore;
 
     public TwoPlayerGameOverDialog TwoPlayerGameOverDialog;
 
@@ -21,9 +21,9 @@ public class HUD1vs1 : MonoBehaviour
     {
         bool leftWin = character.IsRightHand;
         if (leftWin)
-            LeftScore++;
+            _leftScore++;
         else
-            RightScore++;
-        TwoPlayerGameOverDialog.Show(leftWin, LeftScore, RightScore);
+            _rightScore++;
+        TwoPlayerGameOverDialog.Show(leftWin, _leftScore, _rightScore);
     }
 }
