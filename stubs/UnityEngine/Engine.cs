@@ -130,7 +130,6 @@ namespace UnityEngine
         {
             if (r.waiting is WaitForSeconds) return Time.time >= r.resumeAt - 0.0001f;
             if (r.waiting is WaitUntil until) return until.predicate();
-            if (r.waiting is Coroutine other) return other.done;
             return true;
         }
 

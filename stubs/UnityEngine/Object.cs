@@ -48,8 +48,6 @@ namespace UnityEngine
             foreach (Type t in components) AddComponent(t);
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
