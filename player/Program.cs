@@ -23,6 +23,7 @@ public static class Program
             Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
             Engine.Frame();
         }
+        Engine.Quit();
     }
 
     static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }

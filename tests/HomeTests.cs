@@ -105,6 +105,6 @@ public class HomeTests
         Assert.Contains("[url] " + AboutUI.fanPage, output);
         Assert.Contains("  About: More games by Dorrinex", output);
         Assert.Contains("[ExitDialog]\n  Question: Do you want to quit?", output);
-        Assert.EndsWith("> tap ExitDialog OnYes\n[quit]\n", output);
+        Assert.EndsWith("> tap ExitDialog OnYes\n[quit]\n[analytics] session stopped\n", output);
     }
 }

@@ -12,6 +12,7 @@ public class LoaderTests
         Assert.Contains("[analytics] session started", first);
         Assert.Contains("[scene] tutorial", first);
         Assert.Contains("FirstSessionTime", player.Saved());
+        Assert.EndsWith("[analytics] session stopped\n", first);
 
         string later = Player.AtHome().Run("screen");
         Assert.Contains("[scene] home", later);

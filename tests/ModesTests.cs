@@ -13,7 +13,7 @@ public class ModesTests
         Assert.Contains("> " + CombatTests.Body + "\n[audio] Bow\n> wait 2\n[particles] Bleeding", output);
         Assert.Contains("[TwoPlayerGameOverDialog]\n  RightWins: Right player wins!\n  Score: 0 : 1", output);
         Assert.Contains("[TwoPlayerGameOverDialog]\n  LeftWins: Left player wins!\n  Score: 1 : 1", output);
-        Assert.EndsWith("[scene] home\n[ads] BannerView shown\n[audio] Music\n", output);
+        Assert.EndsWith("[scene] home\n[ads] BannerView shown\n[audio] Music\n[analytics] session stopped\n", output);
         Assert.DoesNotContain("[vibrate]", output);
     }
 

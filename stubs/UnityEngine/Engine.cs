@@ -53,6 +53,15 @@ namespace UnityEngine
             doomed.Clear();
         }
 
+        /// <summary>As Unity when the application quits: OnApplicationQuit to every script, then every object destroyed.</summary>
+        public static void Quit()
+        {
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour m && m.isActiveAndEnabled) Send(m, "OnApplicationQuit");
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
+        }
+
         internal static void Send(MonoBehaviour m, string message, params object[] args)
         {
             MethodInfo method = Message(m.GetType(), message);
