@@ -39,7 +39,7 @@ public static class Program
             else if (words[0] == "screen") Print();
             else Console.WriteLine(Usage);
         }
-        catch (FormatException) { Console.WriteLine(Usage); }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException) { Console.WriteLine(Usage); }
     }
 
     // Press at from, move to to over a few frames, and release there (the command's own frame sees the release).

@@ -6,9 +6,12 @@ public class HomeTests
     public void OptionsAreSavedAndHoldAfterARestart()
     {
         Player player = Player.AtHome();
-        Assert.Contains("[audio] Music", player.Run("tap MenuSceneManager OnOptionButton", "tap OptionDialog OnSoundChange false",
+        string first = player.Run("tap AudioClient set_enabled false", "tap AudioClient set_enabled true",
+            "tap MenuSceneManager OnOptionButton", "tap OptionDialog OnSoundChange false",
             "tap OptionDialog OnMusicChange false", "tap OptionDialog OnVibrateChange false", "tap OptionDialog OnOrbitChange false",
-            "tap OptionDialog OnLeftHandControl true", "tap OptionDialog OnOK"));
+            "tap OptionDialog OnLeftHandControl true", "tap OptionDialog OnOK", "tap AudioSource#14 Play");
+        Assert.Contains("[audio] Music", first);
+        Assert.Contains("[audio] ButtonSound (silent)", first);
         Assert.Contains("\"sound\":false,\"music\":false,\"vibrate\":false,\"orbit\":false,\"leftHand\":true", player.Saved());
 
         string again = player.Run("screen", "tap MenuSceneManager OnOptionButton", "tap OptionDialog OnMusicChange true",

@@ -14,7 +14,8 @@ public class LoaderTests
         Assert.Contains("FirstSessionTime", player.Saved());
         Assert.EndsWith("[analytics] session stopped\n", first);
 
-        string later = Player.AtHome().Run("screen");
+        string later = Player.AtHome().Run("tap AudioManager Play Nope", "tap AdManager ShowRewaredAd x", "screen");
+        Assert.Contains("> tap AdManager ShowRewaredAd x\ncommands:", later);
         Assert.Contains("[scene] home", later);
         Assert.Contains("[ads] BannerView shown", later);
     }

@@ -10,6 +10,12 @@ public class AudioClient : MonoBehaviour
         AudioManager.instance.AddAudioClient(this);
     }
 
+    private void OnEnable()
+    {
+        if (AudioManager.instance != null)
+            AudioManager.instance.AddAudioClient(this);
+    }
+
     private void OnDisable()
     {
         AudioManager.instance.audioClients.Remove(this);

@@ -35,6 +35,8 @@ public class MoreChanceDialog : BaseDialog {
 			if (result) {
 				PlayOn ();
 				MonoSingleton<AnalyticsManager> .instance.LogEvent ("Rewarded Video", "MoreChance", "rewarded");
+			} else {
+				StartCoroutine(_CountDown());
 			}
 		});
 	}
