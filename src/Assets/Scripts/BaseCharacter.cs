@@ -103,7 +103,7 @@ public abstract class BaseCharacter : MonoBehaviour
         if (_healthBar == null || !_healthBar.isActiveAndEnabled)
         {
             _healthBar = UIObjectPool.instance.Spawn(MaxHealth, Health);
-            _healthBar.transform.localPosition = NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
+            _healthBar.transform.localPosition = Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
             _healthBar.MaxHealth = MaxHealth;
             _healthBar.gameObject.SetActive(true);
         }
@@ -154,7 +154,7 @@ public abstract class BaseCharacter : MonoBehaviour
                     {
                         PlayingData.instance.Coin++;
                         Coin c = UIObjectPool.instance.Spawn<Coin>("Coin");
-                        c.Fly(NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, colliPos), HUDCombat.instance.CoinText.transform.position, 0.4f);
+                        c.Fly(Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, colliPos), HUDCombat.instance.CoinText.transform.position, 0.4f);
                         c.gameObject.SetActive(true);
                         PlayingData.instance.Headshot++;
                     }
@@ -173,7 +173,7 @@ public abstract class BaseCharacter : MonoBehaviour
                 {
                     PlayingData.instance.Coin++;
                     Coin c = UIObjectPool.instance.Spawn<Coin>("Coin");
-                    c.Fly(NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, colliPos), HUDCombat.instance.CoinText.transform.position, 0f);
+                    c.Fly(Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, colliPos), HUDCombat.instance.CoinText.transform.position, 0f);
                     c.gameObject.SetActive(true);
                     PlayingData.instance.Kill++;
                     HUDCombat.instance.OnKill();
@@ -222,7 +222,7 @@ public abstract class BaseCharacter : MonoBehaviour
         if (_healthBar == null || !_healthBar.isActiveAndEnabled)
         {
             _healthBar = UIObjectPool.instance.Spawn(MaxHealth, Health);
-            _healthBar.transform.localPosition = NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
+            _healthBar.transform.localPosition = Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
             _healthBar.MaxHealth = MaxHealth;
         }
         
@@ -472,7 +472,7 @@ public abstract class BaseCharacter : MonoBehaviour
         if (_healthBar == null || !_healthBar.isActiveAndEnabled)
         {
             _healthBar = UIObjectPool.instance.Spawn(MaxHealth, Health);
-            _healthBar.transform.localPosition = NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
+            _healthBar.transform.localPosition = Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, new Vector3(transform.position.x, head.transform.position.y + 0.8f));
             _healthBar.MaxHealth = MaxHealth;
         }
 

@@ -22,7 +22,7 @@ public class GloryTextManager : MonoBehaviour
         text.text = glory.ToString();
         text.color = color;
         text.transform.localScale = Vector3.one * scale;
-        text.transform.localPosition = NORLAVAN.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, position);
+        text.transform.localPosition = Utils.GetUIPosition(GameSceneManager.instance.Canvas, GameSceneManager.instance.MainCamera, position);
         text.gameObject.SetActive(true);
         StartCoroutine(_Fade(text, color));
     }

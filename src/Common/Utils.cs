@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public static class NORLAVAN
+public static class Utils
 {
     public static IEnumerable<T> SliceRow<T>(this T[,] array, int row)
     {
