@@ -87,7 +87,7 @@ public class DorrinexLoader : MonoBehaviour
 	public void LoadSceneA (Scene name)
 	{
 		if (name == Scene.game) {
-			MonoSingleton<AdManager>.instance.ShowInterstital ();
+			AdManager.instance.ShowInterstital ();
 		}
 
 		instance.toColor = GameData.GetData().GetThemeColor();

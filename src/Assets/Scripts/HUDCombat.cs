@@ -28,7 +28,7 @@ public class HUDCombat : MonoSingleton<HUDCombat>, IBannerShow
             return;
         }
 
-        MonoSingleton<AdManager>.instance.admobAffectedObjected.Add(this);
+        AdManager.instance.admobAffectedObjected.Add(this);
         CoinText.text = "0";
         KillText.text = "0";
 
@@ -55,7 +55,7 @@ public class HUDCombat : MonoSingleton<HUDCombat>, IBannerShow
 
     private void OnDestroy()
     {
-        MonoSingleton<AdManager>.instance.admobAffectedObjected.Remove(this);
+        AdManager.instance.admobAffectedObjected.Remove(this);
     }
 
     public void OnBannerShow()
@@ -96,7 +96,7 @@ public class HUDCombat : MonoSingleton<HUDCombat>, IBannerShow
 
     public void OnPlayerDied()
     {
-        if (!_hadMoreChance && MonoSingleton<AdManager>.instance.IsUnityAdReady())
+        if (!_hadMoreChance && AdManager.instance.IsUnityAdReady())
         {
             _hadMoreChance = true;
             MoreChanceDialog.Show();

@@ -10,10 +10,10 @@ public class PauseDialog : BaseDialog
 
     private void OnEnable()
     {
-        MonoSingleton<AdManager>.instance.ShowBanner();
+        AdManager.instance.ShowBanner();
         CountdownText.gameObject.SetActive(false);
         rect.gameObject.SetActive(true);
-        MonoSingleton<GameController>.instance.isMouseDown1 = false;
+        GameController.instance.isMouseDown1 = false;
     }
 
     public void OnResumeButton()
@@ -41,9 +41,9 @@ public class PauseDialog : BaseDialog
         yield return new WaitForSeconds(1);
         CountdownText.text = "1";
         yield return new WaitForSeconds(1);
-        MonoSingleton<AdManager>.instance.HideBanner();
+        AdManager.instance.HideBanner();
         Hide();
-        MonoSingleton<GameController>.instance.IsPause = false;
+        GameController.instance.IsPause = false;
     }
 
 }

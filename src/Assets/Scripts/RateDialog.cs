@@ -8,7 +8,7 @@ public class RateDialog : MonoBehaviour
 
     private void OnEnable()
     {
-        MonoSingleton<AnalyticsManager>.instance.LogEvent("rating", "rating dialog", "rating", 1);
+        AnalyticsManager.instance.LogEvent("rating", "rating dialog", "rating", 1);
     }
 
     public void OnYes()
@@ -31,7 +31,7 @@ public class RateDialog : MonoBehaviour
 
         PlayerPrefs.SetInt("neverRating", 1);
         
-        MonoSingleton<AnalyticsManager>.instance.LogEvent("rating", "go to rate", "rating", 1);
+        AnalyticsManager.instance.LogEvent("rating", "go to rate", "rating", 1);
         gameObject.SetActive(false);
     }
 
@@ -40,7 +40,7 @@ public class RateDialog : MonoBehaviour
         if (callback != null)
             callback();
         
-        MonoSingleton<AnalyticsManager>.instance.LogEvent("rating", "dont rate", "rating", 1);
+        AnalyticsManager.instance.LogEvent("rating", "dont rate", "rating", 1);
         gameObject.SetActive(false);
     }
 
@@ -51,7 +51,7 @@ public class RateDialog : MonoBehaviour
         
         PlayerPrefs.SetInt("neverRating", 1);
         
-        MonoSingleton<AnalyticsManager>.instance.LogEvent("rating", "never rate", "rating", 1);
+        AnalyticsManager.instance.LogEvent("rating", "never rate", "rating", 1);
         gameObject.SetActive(false);
     }
 

@@ -43,7 +43,7 @@ public class ShopItemRow : MonoBehaviour
             GameData.GetData().Save();
             ShopDialog.Refresh();
             
-            MonoSingleton<AnalyticsManager>.instance.LogEvent("ConsumeItem", "Buy " + _data.ItemId, "shop", 1);
+            AnalyticsManager.instance.LogEvent("ConsumeItem", "Buy " + _data.ItemId, "shop", 1);
         }
         else if (_data.PurchaseType == PurchaseType.NonConsume)
         {
@@ -56,7 +56,7 @@ public class ShopItemRow : MonoBehaviour
                 GameData.GetData().Save();
                 buy.interactable = false;
                 ShopDialog.Refresh();
-                MonoSingleton<AnalyticsManager>.instance.LogEvent("NonConsumeItem", "Buy " + _data.ItemId, "shop", 1);
+                AnalyticsManager.instance.LogEvent("NonConsumeItem", "Buy " + _data.ItemId, "shop", 1);
             }
         }
     }
@@ -137,7 +137,7 @@ public class ShopItemRow : MonoBehaviour
                 GameData.GetData().Save();
                 ShopDialog.EquipItem(_data.ItemId);
                 
-                MonoSingleton<AnalyticsManager>.instance.LogEvent("Inventory", "Equip " + _data.ItemId, "inventory", 1);
+                AnalyticsManager.instance.LogEvent("Inventory", "Equip " + _data.ItemId, "inventory", 1);
                 return;
             }
             index++;
@@ -150,6 +150,6 @@ public class ShopItemRow : MonoBehaviour
         GameData.GetData().Save();
         ShopDialog.Refresh();
         
-        MonoSingleton<AnalyticsManager>.instance.LogEvent("Inventory", "Equip " + _data.ItemId, "inventory", 1);
+        AnalyticsManager.instance.LogEvent("Inventory", "Equip " + _data.ItemId, "inventory", 1);
     }
 }

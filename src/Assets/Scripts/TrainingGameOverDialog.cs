@@ -10,7 +10,7 @@ public class TrainingGameOverDialog : BaseDialog
 
     private void OnEnable()
     {
-        MonoSingleton<AdManager>.instance.ShowBanner();
+        AdManager.instance.ShowBanner();
     }
 
     public void OnMenuButton()
@@ -32,7 +32,7 @@ public class TrainingGameOverDialog : BaseDialog
 
         AudioManager.instance.Play(AudioListing.GameOver);
 
-        MonoSingleton<LeaderboardManager>.instance.SubmitScoreTraining(excellent);
+        LeaderboardManager.instance.SubmitScoreTraining(excellent);
     }
 
 }

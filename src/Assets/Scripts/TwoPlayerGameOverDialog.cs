@@ -9,7 +9,7 @@ public class TwoPlayerGameOverDialog : BaseDialog
 
     private void OnEnable()
     {
-        MonoSingleton<AdManager>.instance.ShowBanner();
+        AdManager.instance.ShowBanner();
     }
 
     public void Show(bool leftWin, int leftScore, int rightScore)

@@ -36,12 +36,12 @@ public class WizardCharacter : BaseCharacter
 
 			//Wait to the Next Shoot
 			yield return new WaitForSeconds (0.4f);
-			yield return new WaitUntil (() => !MonoSingleton<GameController>.instance.IsPause);
+			yield return new WaitUntil (() => !GameController.instance.IsPause);
 			yield return new WaitForSeconds (_sleepByDreamSecond);
 			_sleepByDreamSecond = 0;
 
 			//if died then try again later
-			if (MonoSingleton<GameController>.instance.myCharacter.IsDied) {
+			if (GameController.instance.myCharacter.IsDied) {
 				hasResult = false;
 				continue;
 			}
@@ -50,7 +50,7 @@ public class WizardCharacter : BaseCharacter
 
 			//Get To angle (only first time)
 			if (!hasResult) {
-				directVector = MonoSingleton<GameController>.instance.myCharacter.transform.position - axisHand.transform.position;
+				directVector = GameController.instance.myCharacter.transform.position - axisHand.transform.position;
 				_correctAngle = (int)Vector2.Angle (directVector, originVector);
 
 				toAngle = (int)(axisHand.transform.eulerAngles.z + unit * _correctAngle);
@@ -75,7 +75,7 @@ public class WizardCharacter : BaseCharacter
 				yield return new WaitForSeconds (0.001f);
 			}
 
-			yield return new WaitUntil (() => !MonoSingleton<GameController>.instance.IsPause);
+			yield return new WaitUntil (() => !GameController.instance.IsPause);
 			yield return new WaitForSeconds (0.15f);
 
 			//for enemies

@@ -68,7 +68,7 @@ public class CharacterSelectDialog : BaseDialog {
 
 			selectText.text = "Selected";
 
-			MonoSingleton<AnalyticsManager> .instance.LogEvent ("Character", Characters [index].CharacterName, "character");
+			AnalyticsManager.instance.LogEvent ("Character", Characters [index].CharacterName, "character");
 		}
 	}
 

@@ -40,10 +40,10 @@ public class GameOverDialog : BaseDialog {
 		AccuracyText.text = "0%";
 		CoinText.text = "+0";
 
-		WatchVideo.interactable =  MonoSingleton<AdManager>.instance.IsUnityAdReady ();
+		WatchVideo.interactable =  AdManager.instance.IsUnityAdReady ();
 
         // SHOW ADV
-        MonoSingleton<AdManager>.instance.ShowBanner ();
+        AdManager.instance.ShowBanner ();
 
         //play
     	StartCoroutine(_Effect());
@@ -60,13 +60,13 @@ public class GameOverDialog : BaseDialog {
 
 		base.Show ();
 
-		MonoSingleton<LeaderboardManager>.instance.SubmitScoreCombat (_kill);
+		LeaderboardManager.instance.SubmitScoreCombat (_kill);
 
-		MonoSingleton<AnalyticsManager> .instance.LogEvent ("GameOver", "shot: " + _shot + "; kill: " + _kill + "; headshot: " + _headshot + "; coin: " + _coin, "gameover");
+		AnalyticsManager.instance.LogEvent ("GameOver", "shot: " + _shot + "; kill: " + _kill + "; headshot: " + _headshot + "; coin: " + _coin, "gameover");
     }
 
 	public void OnWatchVideo() {
-		MonoSingleton<AdManager>.instance.ShowRewaredAd ((bool result) => {
+		AdManager.instance.ShowRewaredAd ((bool result) => {
 			if (result) {
 				int score = Random.Range(_coin / 4, _coin / 2);
 				if (score == 0) {
@@ -75,7 +75,7 @@ public class GameOverDialog : BaseDialog {
 				CoinText.text = "+" + (_coin + score);
 				GameData.GetData().coins += score;
 				WatchVideo.interactable = false;
-				MonoSingleton<AnalyticsManager> .instance.LogEvent ("Rewarded Video", "Coin + " + score, "rewarded");
+				AnalyticsManager.instance.LogEvent ("Rewarded Video", "Coin + " + score, "rewarded");
 
 			}
 		});
@@ -150,6 +150,6 @@ public class GameOverDialog : BaseDialog {
 		MenuButton.interactable = true;
 		ReplayButton.interactable = true;
 		ShareButton.interactable = true;
-		WatchVideo.interactable = MonoSingleton<AdManager>.instance.IsUnityAdReady();
+		WatchVideo.interactable = AdManager.instance.IsUnityAdReady();
 	}
 }

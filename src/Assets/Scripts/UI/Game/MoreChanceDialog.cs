@@ -13,9 +13,9 @@ public class MoreChanceDialog : BaseDialog {
 
 		StartCoroutine(_CountDown());
 
-		moreChangeButton.interactable = MonoSingleton<AdManager>.instance.IsUnityAdReady();
+		moreChangeButton.interactable = AdManager.instance.IsUnityAdReady();
 
-        MonoSingleton<AdManager>.instance.ShowBanner ();
+        AdManager.instance.ShowBanner ();
     }
 
 	private IEnumerator _CountDown () {
@@ -31,10 +31,10 @@ public class MoreChanceDialog : BaseDialog {
 
 	public void OnVideoButton() {
 		StopAllCoroutines();
-		MonoSingleton<AdManager>.instance.ShowRewaredAd ((bool result) => {
+		AdManager.instance.ShowRewaredAd ((bool result) => {
 			if (result) {
 				PlayOn ();
-				MonoSingleton<AnalyticsManager> .instance.LogEvent ("Rewarded Video", "MoreChance", "rewarded");
+				AnalyticsManager.instance.LogEvent ("Rewarded Video", "MoreChance", "rewarded");
 			} else {
 				StartCoroutine(_CountDown());
 			}
@@ -42,15 +42,15 @@ public class MoreChanceDialog : BaseDialog {
 	}
 
 	private void PlayOn() {
-		MonoSingleton<AdManager>.instance.HideBanner ();
+		AdManager.instance.HideBanner ();
 
-		MonoSingleton<GameController> .instance.OnOneMoreChance(true);
+		GameController.instance.OnOneMoreChance(true);
 		
 		gameObject.SetActive (false);
 	}
 
 	private void EndGame() {
-		MonoSingleton<HUDCombat> .instance.OnGameOver ();
+		HUDCombat.instance.OnGameOver ();
 		Hide ();
 	}
 }
