@@ -435,7 +435,7 @@ public abstract class BaseCharacter : MonoBehaviour
                     i++;
                 else
                     i--;
-                throwPercent = 1f - (float)(randomAngle - i) / (float)(randomAngle - _lastCharacterAngle);
+                throwPercent = 1f - (float)(randomAngle - i) / (randomAngle - _lastCharacterAngle);
                 SetDirect(GetRotateVectorBy( i * Mathf.Deg2Rad, originVector) * 100 * throwPercent);
                 yield return new WaitForSeconds(0.001f);
             }

@@ -22,7 +22,7 @@ public class CameraConfig : MonoBehaviour
 
 		theCamera.orthographicSize = 5.94f;
 
-		float ratio = (float)Screen.height / (float)Screen.width;
+		float ratio = (float)Screen.height / Screen.width;
 
 		if (ratio < 1f) {
 			float g1Height = Camera.main.orthographicSize * SCREEN_HEIGHT_LAND/ SCREEN_WIDTH_LAND;

@@ -4,7 +4,7 @@ public class iPadCamara : MonoBehaviour
 {
 	public Camera Camera;
 	void Start () {
-		float ratio = (float)Screen.width / (float)Screen.height;
+		float ratio = (float)Screen.width / Screen.height;
 
 		if (ratio < 1.4f) {
 			Camera.orthographicSize = 6.66f;

@@ -18,7 +18,7 @@ public class CharacterStatDialog : BaseDialog {
 
 		headshots.text = gameData.headshots.ToString();
 		coins.text = gameData.coins.ToString ();
-		accuracy.text = gameData.shots == 0? "0%": ((float) gameData.hit / (float) gameData.shots * 100f).ToString ("#,##") + "%";
+		accuracy.text = gameData.shots == 0? "0%": ((float) gameData.hit / gameData.shots * 100f).ToString ("#,##") + "%";
 		shots.text = gameData.shots.ToString ();
 		kills.text = gameData.kills.ToString ();
 		deaths.text = gameData.deaths.ToString ();

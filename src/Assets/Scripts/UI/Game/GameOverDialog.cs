@@ -107,7 +107,7 @@ public class GameOverDialog : BaseDialog {
 		}
 
 		//Show Accuracy
-		float percent = (float)_kill / (float)_shot * 100;
+		float percent = (float)_kill / _shot * 100;
 		while (percent > _fromAccuracy) {
 			_fromAccuracy++;
 			AccuracyText.text = _fromAccuracy.ToString() + "%";
