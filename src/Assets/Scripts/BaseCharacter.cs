@@ -399,7 +399,7 @@ public abstract class BaseCharacter : MonoBehaviour
                     for (float t = 0.05f; t < TimeScanTo; t += 0.02f)
                     {
                         float px = V0 * Mathf.Cos(alpha) * t;
-                        float py = V0 * Mathf.Sin(alpha) * t - 9.81f * GravityScale * t * t / 2;
+                        float py = V0 * Mathf.Sin(alpha) * t - Arrow.Gravity * GravityScale * t * t / 2;
 
                         point = new Vector3(originAxisObject.transform.position.x + (IsRightHand ? -px : px), originAxisObject.transform.position.y + py, 0);
                         if ((point - playerVector).magnitude <= 0.3f)

@@ -185,7 +185,7 @@ public class Bow : BaseWeapon
                 for (x = 0.05f; x < 0.4f; x = x + 0.05f)
                 {
                     x1 = transForce*Mathf.Cos(angle)*x;
-                    y1 = transForce*Mathf.Sin(angle)*x - 9.81f*x*x/2;
+                    y1 = transForce*Mathf.Sin(angle)*x - Arrow.Gravity*x*x/2;
                     Vector3 location = new Vector3(gameObject.transform.position.x + (IsRightHand ? -x1 : x1), gameObject.transform.position.y + y1, 0);
                     SpriteRenderer bg = PoolManager.instance.Spawn<SpriteRenderer>("OrbitPoint", false);
                     bg.gameObject.transform.position = location;
